@@ -1,6 +1,5 @@
-// The host's part, as the engine would play it: builds the four scenes with what the scripts find or reference,
-// turns typed lines into key presses and collisions, runs frames and prints what the screen would show.
-// The sounds are blank placeholder clips that only have a name.
+// The host's part: builds the four scenes, turns typed lines into key presses and collisions, runs frames and
+// prints what the screen would show. The sounds are blank placeholder clips that only have a name.
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -11,11 +10,7 @@ public static class Program {
 		Boot();
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null) {
-			try {
-				Run(line);
-			} catch (Exception e) {
-				Console.WriteLine(e.GetBaseException().Message);
-			}
+			Run(line);
 			Console.WriteLine(Status());
 		}
 	}
@@ -24,7 +19,6 @@ public static class Program {
 		Application.Boot(("Title", Title), ("ArkanoidLevel1", Level1), ("ArkanoidLevel2", () => Field()), ("EndScreen", End));
 	}
 
-	// press KEY, hold KEY N, wait N, hit NAME, catch
 	public static void Run(string line) {
 		string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		int frames = word.Length > 2 ? int.Parse(word[2]) : 1;
@@ -36,7 +30,7 @@ public static class Program {
 			case "catch":
 				foreach (PowerUpScript powerup in Object.FindObjectsOfType<PowerUpScript>()) powerup.gameObject.SendMessage("OnTriggerEnter2D", GameObject.Find("Racket").GetComponent<Collider2D>());
 				break;
-			default: throw new ArgumentException("commands: press KEY, hold KEY N, wait N, hit NAME, catch");
+			default: return;
 		}
 		for (int i = 0; i < frames; i++) Application.Frame();
 		Input.held.Clear();
@@ -51,13 +45,8 @@ public static class Program {
 		return status;
 	}
 
-	static T Add<T>(string name) where T : Component, new() {
-		return new GameObject(name).AddComponent<T>();
-	}
-
-	static AudioClip Clip(string name) {
-		return new AudioClip { name = name };
-	}
+	static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
+	static AudioClip Clip(string name) => new AudioClip { name = name };
 
 	static void Title() {
 		LeaveTitle title = Add<LeaveTitle>("Title");

@@ -1,5 +1,5 @@
-// Stands in for the Unity engine, which cannot be had here: only the members that the game's scripts call, and what
-// the host (example/) needs to build scenes, press keys and run frames. It draws, plays and simulates nothing.
+// Stands in for the Unity engine: the members that the scripts call, and what the host needs to build scenes, press
+// keys and run frames. It draws, plays and simulates nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,8 +11,8 @@ namespace UnityEngine {
 	public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public static class Input {
-		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+		public static readonly HashSet<KeyCode> held = new();
+		static readonly HashSet<KeyCode> pressed = new();
 		public static bool GetKey(KeyCode key) => held.Contains(key) || pressed.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
 		public static void Press(KeyCode key) => pressed.Add(key);
@@ -23,7 +23,7 @@ namespace UnityEngine {
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 up => new Vector2(0, 1);
-		public static Vector2 zero => new Vector2(0, 0);
+		public static Vector2 zero => new Vector2();
 		public Vector2 normalized => this * (1 / (float)Math.Sqrt(x * x + y * y));
 		public static Vector2 operator -(Vector2 v) => new Vector2(-v.x, -v.y);
 		public static Vector2 operator *(Vector2 v, float d) => new Vector2(v.x * d, v.y * d);
@@ -44,8 +44,8 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static System.Random generator = new System.Random();
-		public static int seed { set => generator = new System.Random(value); }
+		static System.Random generator = new();
+		public static int seed { set => generator = new(value); }
 		public static int Range(int min, int max) => generator.Next(min, max);
 	}
 
@@ -69,8 +69,8 @@ namespace UnityEngine {
 	}
 
 	public class GameObject : Object {
-		internal static readonly List<GameObject> all = new List<GameObject>();
-		internal readonly List<Component> components = new List<Component>();
+		internal static readonly List<GameObject> all = new();
+		internal readonly List<Component> components = new();
 		internal bool kept;
 		public bool activeSelf = true;
 		public GameObject(string name) { this.name = name; all.Add(this); AddComponent<Transform>(); }
@@ -96,7 +96,7 @@ namespace UnityEngine {
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		internal bool alive => GameObject.all.Contains(gameObject);
 
-		// Messages are found by name, private ones too; a component without the method ignores it.
+		// Found by name, private ones too.
 		internal object Message(string methodName, params object[] args) => GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
 	}
 
@@ -154,7 +154,7 @@ namespace UnityEngine {
 		public static string loadedLevelName;
 		public static bool quitRequested;
 		static (string name, Action build)[] buildOrder;
-		static readonly List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
+		static readonly List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new();
 		public static void Quit() => quitRequested = true;
 
 		public static void LoadLevel(string name) {
@@ -168,18 +168,16 @@ namespace UnityEngine {
 		// The host's start: empties the engine, takes the scenes in build order and loads the first.
 		public static void Boot(params (string name, Action build)[] scenes) {
 			GameObject.all.Clear();
-			coroutines.Clear();
-			Input.held.Clear();
 			buildOrder = scenes;
 			LoadLevel(scenes[0].name);
 		}
 
-		// One frame of 0.02 s with one physics step; objects destroyed or created meanwhile sit out the rest of it.
+		// One frame of 0.02 s, one physics step; what is destroyed or created meanwhile sits out the rest.
 		public static void Frame() {
 			MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
-			foreach (var behaviour in behaviours) if (!behaviour.started && behaviour.alive) { behaviour.started = true; behaviour.Message("Start"); }
-			foreach (var behaviour in behaviours) if (behaviour.alive) behaviour.Message("FixedUpdate");
-			foreach (var behaviour in behaviours) if (behaviour.alive) behaviour.Message("Update");
+			foreach (string message in new[] { "Start", "FixedUpdate", "Update" })
+				foreach (var behaviour in behaviours) if (behaviour.alive && !(behaviour.started && message == "Start")) behaviour.Message(message);
+			foreach (var behaviour in behaviours) behaviour.started = true;
 			foreach (var coroutine in coroutines.ToArray()) {
 				WaitForSeconds wait = coroutine.routine.Current as WaitForSeconds;
 				if (coroutine.owner.alive && wait != null && (wait.seconds -= 0.02f) > 0.001f) continue;

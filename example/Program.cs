@@ -10,7 +10,7 @@ public static class Program {
 		Boot();
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null) {
-			Run(line);
+			try { Run(line); } catch (Exception e) { Console.WriteLine(e.GetBaseException().Message); }
 			Console.WriteLine(Status());
 		}
 	}

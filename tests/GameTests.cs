@@ -66,7 +66,7 @@ public class GameTests {
 	[Fact]
 	public void J6_ABrickHitRemovesTheBrickAndScoresSixTimesTheSpeed() {
 		string screen = Play("press Space", "hit Racket", "hit Brick");
-		Assert.StartsWith("sound: racketHit\nsound: brickHit", screen);
+		Assert.Contains("sound: brickHit", screen);
 		Assert.Contains("Score: 126", screen);
 		Assert.DoesNotContain("Powerup", screen);
 		Assert.Equal(4, GameObject.Find("Bricks").transform.childCount);

@@ -27,20 +27,20 @@ public class GameTests {
 	static LevelController Controller => GameObject.Find("LevelController").GetComponent<LevelController>();
 
 	[Fact]
-	public void J1_SpaceOnTheTitlePlaysEnterAndLoadsLevel1ThreeSecondsLater() {
+	public void SpaceOnTheTitlePlaysEnterAndLoadsLevel1ThreeSecondsLater() {
 		Program.Boot();
 		Assert.Equal("sound: enter\nTitle", Play("press Space", "wait 148"));
 		Assert.StartsWith("ArkanoidLevel1 | Score: 0 | Chances Left: 9", Play("wait 2"));
 	}
 
 	[Fact]
-	public void J2_LeftAndRightMoveTheTurnedRacket075Sideways() {
+	public void LeftAndRightMoveTheTurnedRacket075Sideways() {
 		Assert.Contains("racket (1.5, -12)", Play("hold RightArrow 2"));
 		Assert.Contains("racket (0.75, -12)", Play("hold LeftArrow 1"));
 	}
 
 	[Fact]
-	public void J3_UpAndDownMoveAnUprightRacket075AlongY() {
+	public void UpAndDownMoveAnUprightRacket075AlongY() {
 		MoveRacket racket = new GameObject("Upright").AddComponent<MoveRacket>();
 		racket.up = KeyCode.UpArrow;
 		racket.down = KeyCode.DownArrow;
@@ -51,20 +51,20 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J4_SpaceLaunchesTheBallDownOnlyOnce() {
+	public void SpaceLaunchesTheBallDownOnlyOnce() {
 		Assert.Contains("ball velocity (0, -20) speed 20", Play("press Space"));
 		Assert.Contains("ball velocity (0, 21) speed 21", Play("hit Racket", "press Space"));
 	}
 
 	[Fact]
-	public void J5_TheRacketSendsTheBallUpAwayFromItsCentreOneFaster() {
+	public void TheRacketSendsTheBallUpAwayFromItsCentreOneFaster() {
 		string screen = Play("press Space", "hold RightArrow 2", "hit Racket");
 		Assert.StartsWith("sound: racketHit", screen);
 		Assert.Contains("ball velocity (-1.74, 20.93) speed 21", screen);
 	}
 
 	[Fact]
-	public void J6_ABrickHitRemovesTheBrickAndScoresSixTimesTheSpeed() {
+	public void ABrickHitRemovesTheBrickAndScoresSixTimesTheSpeed() {
 		string screen = Play("press Space", "hit Racket", "hit Brick");
 		Assert.Contains("sound: brickHit", screen);
 		Assert.Contains("Score: 126", screen);
@@ -73,7 +73,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J7_AMissResetsBallRacketAndPowerupsAndCostsAChance() {
+	public void AMissResetsBallRacketAndPowerupsAndCostsAChance() {
 		Random.seed = Length;
 		Play("press Space", "hit Brick", "catch");
 		Controller.Powerup(new Vector3(0, -10, 0));
@@ -81,7 +81,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J8_EachTenThousandPointsPayOneChanceOnce() {
+	public void EachTenThousandPointsPayOneChanceOnce() {
 		Controller.AddScore(10000);
 		Assert.Contains("Chances Left: 10", Play("wait 2"));
 		Controller.AddScore(10000);
@@ -89,7 +89,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J9_ClearingLevel1LoadsLevel2WithScoreAndChancesKept() {
+	public void ClearingLevel1LoadsLevel2WithScoreAndChancesKept() {
 		Play("press Space", "hit BottomWall", "press Space");
 		string screen = Play("hit Brick", "hit Brick", "hit Brick", "hit Brick", "hit Brick");
 		Assert.EndsWith("ArkanoidLevel2 | Score: 600 | Chances Left: 8 | ball velocity (0, 0) speed 0 | racket (0, -12) scale (2.5, 2.5)", screen);
@@ -99,7 +99,7 @@ public class GameTests {
 	[Theory]
 	[InlineData("hit BottomWall", 9, "600")]
 	[InlineData("hit Brick", 5, "1200")]
-	public void J10_TheLastMissOrClearingLevel2EndsWithTheBareScore(string line, int times, string score) {
+	public void TheLastMissOrClearingLevel2EndsWithTheBareScore(string line, int times, string score) {
 		Play("press Space", "hit Brick", "hit Brick", "hit Brick", "hit Brick", "hit Brick", "press Space");
 		for (int i = 0; i < times; i++) Play(line);
 		Assert.Equal("EndScreen | " + score + " (size 84)", Program.Status());
@@ -109,7 +109,7 @@ public class GameTests {
 	[InlineData(Length, "scale (2.5, 4)")]
 	[InlineData(Life, "Chances Left: 10")]
 	[InlineData(Speed, "speed 20")]
-	public void J11_ADroppedPowerupFallsAndACatchGivesItsEffect(int seed, string effect) {
+	public void ADroppedPowerupFallsAndACatchGivesItsEffect(int seed, string effect) {
 		Random.seed = seed;
 		Assert.Contains("Powerup(Clone) at (0, -10.1)", Play("press Space", "hit Racket", "hit Brick"));
 		string screen = Play("catch");
@@ -119,7 +119,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J11_APowerupTouchingAWallVanishes() {
+	public void APowerupTouchingAWallVanishes() {
 		Random.seed = Life;
 		Play("press Space", "hit Brick");
 		Object.FindObjectsOfType<PowerUpScript>()[0].gameObject.SendMessage("OnTriggerEnter2D", GameObject.Find("BottomWall").GetComponent<Collider2D>());
@@ -127,7 +127,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J12_SpaceOnTheEndScreenStartsANewGameAndEscapeQuits() {
+	public void SpaceOnTheEndScreenStartsANewGameAndEscapeQuits() {
 		for (int i = 0; i < 9; i++) Play("hit BottomWall");
 		Play("press Escape");
 		Assert.True(Application.quitRequested);

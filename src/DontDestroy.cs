@@ -14,7 +14,7 @@ public class DontDestroy : MonoBehaviour {
 
 	void Awake(){
 		// Keeps this object alive across scene loads, such as the score display.
-		DontDestroyOnLoad(transform.gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 
 

@@ -113,12 +113,12 @@ public class LevelController : MonoBehaviour {
 		level = 3;
 		livesLeft = 9;
 		Destroy(lives.gameObject);
-		scoreText.GetComponent<GUIText>().enabled = false;
+		scoreText.enabled = false;
 		scoreText.transform.position = new Vector2(.7f,.65f);
 		scoreText.text = ""+score;
 		scoreText.fontSize = 84;
 		Application.LoadLevel("EndScreen");
-		scoreText.GetComponent<GUIText>().enabled = true;
+		scoreText.enabled = true;
 		Destroy(gameObject);
 
 	}

@@ -92,8 +92,7 @@ namespace UnityEngine {
 		public GameObject gameObject;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
-		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
-		public T GetComponent<T>() => gameObject.GetComponent<T>();
+		public Rigidbody2D rigidbody2D => gameObject.GetComponent<Rigidbody2D>();
 		internal bool alive => GameObject.all.Contains(gameObject);
 
 		// Found by name, private ones too.

@@ -28,7 +28,7 @@ public class Ball : MonoBehaviour {
 			if(Input.GetKeyDown(space)){
 				
 				speed = 20f;
-				rigidbody2D.velocity = -Vector2.up.normalized*speed;
+				rigidbody2D.velocity = -Vector2.up*speed;
 				start = false;
 				inMotion = true;
 				
@@ -116,7 +116,7 @@ public class Ball : MonoBehaviour {
 		transform.position = new Vector2(0f,-10f);
 		start = true;
 		// Stops the ball until space launches it again from the start position.
-		rigidbody2D.velocity = -Vector2.zero;
+		rigidbody2D.velocity = Vector2.zero;
 
 	}
 

@@ -22,7 +22,7 @@ public class PowerUpScript : MonoBehaviour {
 	
 	void FixedUpdate () {
 
-		transform.Translate(-Vector2.up.normalized*speed);
+		transform.Translate(-Vector2.up*speed);
 		// Powerups vanish as soon as a ball is lost.
 		if(ball.inMotion==false){
 			Destroy(gameObject);
